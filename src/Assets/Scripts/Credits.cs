@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Credits : MonoBehaviour
+{
+    public void LoadMainMenu()
+    {
+        GameObject.Find("SceneLoader").GetComponent<SceneLoader>().LoadNextScene("MainMenu");
+    }
+}

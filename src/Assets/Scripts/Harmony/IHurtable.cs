@@ -1,0 +1,8 @@
+public interface IHurtable
+{
+    bool IsDead { get; }
+
+    void Die();
+
+    void DieByWater(bool frozen);
+}

@@ -1,0 +1,5 @@
+public interface IJump
+{
+    void Jump(float force);
+
+}

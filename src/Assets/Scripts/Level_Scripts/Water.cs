@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using Harmony;
+using UnityEngine;
+
+public class Water : MonoBehaviour
+{
+  List<GameObject> objectsInWater = new List<GameObject>();
+  List<GameObject> frozenObjects = new List<GameObject>();
+  bool isFrozen;
+
+  void Start()
+  {
+    isFrozen = false;
+    GetComponent<SpriteRenderer>().enabled = false;
+    Finder
+        .WaterStateChangedEventChannel
+        .OnWaterStateChanged += new EventHandler(ChangeState);
+  }
+
+  void OnDestroy()
+  {
+    Finder
+        .WaterStateChangedEventChannel
+        .OnWaterStateChanged -= new EventHandler(ChangeState);
+  }
+
+  void ChangeState()
+  {
+    isFrozen = !isFrozen;
+
+    if(isFrozen)
+    {
+      FreezeObjects();
+      gameObject.GetComponent<SpriteRenderer>().enabled = true;
+      gameObject.GetComponent<Collider2D>().isTrigger = false;
+      gameObject.layer = LayerMask.NameToLayer("Ice");
+    }else
+    {
+      gameObject.GetComponent<SpriteRenderer>().enabled = false;
+      gameObject.GetComponent<Collider2D>().isTrigger = true;
+      gameObject.layer = LayerMask.NameToLayer("Water");
+      UnFreezeObjects();
+    }
+  }
+
+  void UnFreezeObjects()
+  {
+    foreach(GameObject frozenObject in frozenObjects)
+    {
+      var rigidbodie = frozenObject.GetComponent<Rigidbody2D>();
+      rigidbodie.bodyType = RigidbodyType2D.Dynamic;
+    }
+
+    frozenObjects.Clear();
+  }
+
+  void FreezeObjects()
+  {
+    foreach(GameObject objectInWater in objectsInWater)
+    {
+      if(!frozenObjects.Contains(objectInWater))
+      {
+        frozenObjects.Add(objectInWater);
+      }
+      var rigidbodie = objectInWater.GetComponent<Rigidbody2D>();
+      rigidbodie.bodyType = RigidbodyType2D.Static;
+      var moveable = objectInWater.gameObject.GetComponent<IMoveable>();
+      var isHurtable = objectInWater.gameObject.GetComponent<IHurtable>();
+      if(moveable != null )
+      {
+        moveable.Stop();
+        if(isHurtable != null)
+        {
+          isHurtable.DieByWater(true);
+        }
+      }   
+    }
+  }
+
+  public void AddObjectToWater(GameObject objectInWater)
+  {
+    if (!objectsInWater.Contains(objectInWater))
+    {
+      objectsInWater.Add(objectInWater);
+    }
+  }
+
+  public void RemoveObjectFromWater(GameObject objectOutOfWater)
+  {
+    if (objectsInWater.Contains(objectOutOfWater))
+    {
+      objectsInWater.Remove(objectOutOfWater);
+    }
+  }
+
+  void OnTriggerEnter2D(Collider2D other) 
+  {
+    if(other.gameObject.CompareTag("Timmy") && !isFrozen)
+    {
+      gameObject.GetComponent<AudioSource>().Play();
+    }
+  }
+}

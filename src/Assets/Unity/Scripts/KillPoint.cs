@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class KillPoint : MonoBehaviour
+{
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        IHurtable hurtable = other.gameObject.GetComponent<IHurtable>();
+        if(hurtable != null && !hurtable.IsDead)
+            hurtable.Die();
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Rock : MonoBehaviour, IClickable
+{
+    public void DestroyItself()
+    {
+        Destroy(gameObject);
+    }
+
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        IMoveable newMovement = other.gameObject.GetComponent<IMoveable>();
+        IHurtable hurtable = other.gameObject.GetComponent<IHurtable>();
+        if (hurtable != null && !hurtable.IsDead)
+        {
+            hurtable.Die();
+
+            if (newMovement != null)
+            {
+                newMovement.SetGravity(5);
+            }
+        }
+
+        DestroyItself();
+    }
+
+    public void OnClick()
+    {
+        DestroyItself();
+    }
+}
