@@ -1,0 +1,4 @@
+namespace Harmony
+{
+    public delegate void EventHandler();
+}
