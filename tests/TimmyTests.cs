@@ -1,26 +1,27 @@
-using TMPro;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class TimmyTests : SceneTest
 {
     [Fact]
     public void DeathIsPublishedAndWithholdsTheNoDeathAchievement()
     {
-        DeathChannel();
-        var saving = Saving();
+        Build();
         Ground(0, -1, 20);
-        var timmy = Timmy();
+        var timmy = Timmy(0, 0);
         PlayerLoop.Run(2);
+        var achievements = Find<Achievements>("Achievements");
+        var saving = Find<Saving>("Saving");
 
         timmy.Die();
-        GameObject.Find("Achievements").GetComponent<Achievements>().ValidateEndLevelAchivements();
+        achievements.ValidateEndLevelAchivements();
         Assert.False(saving.CheckIfAchievementIsDone("You are a beast!"));
         Assert.Null(GameObject.Find("Achievement"));
 
-        GameObject.Find("Achievements").GetComponent<Achievements>().ValidateEndLevelAchivements();
+        achievements.ValidateEndLevelAchivements();
         Assert.True(saving.CheckIfAchievementIsDone("You are a beast!"));
-        Assert.Equal("You are a beast!", GameObject.Find("AchievementText").GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal("You are a beast!", Find<TMPro.TextMeshProUGUI>("AchievementText").text);
     }
 
     [Fact]
@@ -28,7 +29,7 @@ public class TimmyTests : SceneTest
     {
         DeathChannel();
         Ground(0, -1, 20);
-        var timmy = Timmy();
+        var timmy = Timmy(0, 0);
         PlayerLoop.Run(50);
         Assert.InRange(timmy.transform.position.x, 1.9f, 2.1f);
         Assert.InRange(timmy.transform.position.y, -0.01f, 0.01f);
@@ -47,12 +48,11 @@ public class TimmyTests : SceneTest
         Ground(5, -7, 20);
         if (moss)
         {
-            var mossPatch = Make("Moss", 3, -6, layer: "Moss");
-            Collider<BoxCollider2D>(mossPatch, 4, 1, trigger: true);
+            var mossPatch = Box<BoxCollider2D>("Moss", 3, -6, 4, trigger: true, layer: "Moss");
             Sound(mossPatch);
             mossPatch.AddComponent<Moss>();
         }
-        var timmy = Timmy();
+        var timmy = Timmy(0, 0);
         PlayerLoop.Run(150);
         Assert.InRange(timmy.transform.position.y, -6.01f, -5.99f);
         return timmy;
@@ -63,10 +63,8 @@ public class TimmyTests : SceneTest
     {
         DeathChannel();
         Ground(0, -1, 20);
-        var spike = Make("Spike", 2, 0);
-        Collider<BoxCollider2D>(spike, trigger: true);
-        spike.AddComponent<Spike>();
-        var timmy = Timmy();
+        Box<BoxCollider2D>("Spike", 2, 0, trigger: true).AddComponent<Spike>();
+        var timmy = Timmy(0, 0);
         PlayerLoop.Run(50);
         Assert.True(timmy.IsDead);
     }
