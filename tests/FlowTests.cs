@@ -64,11 +64,7 @@ public class FlowTests : SceneTest
     [Fact]
     public void PauseTogglesTimeTheLevelButtonAndThePanelAndLeadsToTheMainMenu()
     {
-        Build();
-        PlayerLoop.Run(2);
-        var loader = Find<SceneLoader>("SceneLoader");
-        loader.LoadNextScene("Level2");
-        PlayerLoop.Run(2);
+        var loader = Level("Level2");
         var button = Find<Button>("WaterButton");
         var pause = Find<Pause>("Pause");
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -23,4 +24,18 @@ public abstract class SceneTest : IDisposable
     protected static TimmyDeathEventChannel DeathChannel() => Make("DeathEvents", tag: "DeathEventChannel").AddComponent<TimmyDeathEventChannel>();
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    // A serialized field that the scene set (a window, a mixer, a key).
+    protected static T Field<T>(object component, string name) =>
+        (T)component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(component);
+
+    protected static SceneLoader Level(string level)
+    {
+        Build();
+        PlayerLoop.Run(2);
+        var loader = Find<SceneLoader>("SceneLoader");
+        loader.LoadNextScene(level);
+        PlayerLoop.Run(2);
+        return loader;
+    }
 }
