@@ -47,7 +47,7 @@ public static class Game
         Console.WriteLine($"Quit: saves written to {Path.Combine(Application.persistentDataPath, "Saves.json")}");
     }
 
-    private static void RunUntil(Func<bool> done)
+    public static void RunUntil(Func<bool> done)
     {
         for (int frame = 0; frame < 1000 && !done(); frame++) PlayerLoop.Run(1);
     }
