@@ -11,12 +11,6 @@ public class MechanicsTests : SceneTest
         return Timmy(0, 0);
     }
 
-    private static float Speed(Timmy timmy, int frames = 10)
-    {
-        float x = timmy.transform.position.x;
-        PlayerLoop.Run(frames);
-        return (timmy.transform.position.x - x) / (frames * Time.step);
-    }
 
     [Fact]
     public void AnUpLadderLiftsTimmyOnceAndADownLadderOpens()

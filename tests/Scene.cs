@@ -25,6 +25,14 @@ public abstract class SceneTest : IDisposable
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
+    // How fast it went along x over the frames run.
+    protected static float Speed(Component body, int frames = 10)
+    {
+        float x = body.transform.position.x;
+        PlayerLoop.Run(frames);
+        return (body.transform.position.x - x) / (frames * Time.step);
+    }
+
     // A serialized field that the scene set (a window, a mixer, a key).
     protected static T Field<T>(object component, string name) =>
         (T)component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(component);

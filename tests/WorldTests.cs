@@ -7,12 +7,6 @@ using static Game;
 
 public class WorldTests : SceneTest
 {
-    private static float Speed(Component body, int frames = 10)
-    {
-        float x = body.transform.position.x;
-        PlayerLoop.Run(frames);
-        return (body.transform.position.x - x) / (frames * Time.step);
-    }
 
     [Fact]
     public void GravityTurnsOverOnlyForAGroundedLivingTimmy()
