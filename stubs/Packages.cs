@@ -23,7 +23,7 @@ namespace UnityEngine.Audio
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Additive }
 
     public static class SceneManager
     {

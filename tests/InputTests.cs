@@ -95,6 +95,7 @@ public class InputTests : SceneTest
         var first = Make("WaterEvents", tag: "WaterEventChannel").AddComponent<WaterStateChangedEventChannel>();
         Assert.Same(first, Finder.WaterStateChangedEventChannel);
         var second = Make("WaterEvents", tag: "WaterEventChannel").AddComponent<WaterStateChangedEventChannel>();
+        first.gameObject.SetActive(false);
         Assert.Same(first, Finder.WaterStateChangedEventChannel);
         Object.Destroy(first.gameObject);
         PlayerLoop.Run(1);
