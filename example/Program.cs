@@ -145,10 +145,10 @@ public static class Game
         return box;
     }
 
-    public static AudioSource Sound(GameObject gameObject, float length = 1)
+    public static AudioSource Sound(GameObject gameObject)
     {
         var source = gameObject.AddComponent<AudioSource>();
-        source.clip = new AudioClip { length = length };
+        source.clip = new AudioClip { length = 1 };
         return source;
     }
 

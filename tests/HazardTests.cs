@@ -9,13 +9,11 @@ public class HazardTests : SceneTest
     private static Timmy WalkInto<T>(bool trigger = true, Action<T> set = null) where T : Component, new()
     {
         PlayerLoop.Clear();
-        DeathChannel();
-        Ground(0, -1, 20);
+        var timmy = Walker();
         var hazard = Box<BoxCollider2D>(typeof(T).Name, 2, 0, trigger: trigger);
         hazard.AddComponent<SpriteRenderer>();
         var component = hazard.AddComponent<T>();
         set?.Invoke(component);
-        var timmy = Timmy(0, 0);
         PlayerLoop.Run(50);
         return timmy;
     }
@@ -71,21 +69,17 @@ public class HazardTests : SceneTest
     [Fact]
     public void RocksFallOnTimmyAndKillHimUntilStopped()
     {
-        DeathChannel();
-        Ground(0, -1, 20);
+        var timmy = Walker();
         var rollingRock = RollingRock(3);
-        var timmy = Timmy(0, 0);
         PlayerLoop.Run(2);
         Assert.Equal(RigidbodyType2D.Static, rollingRock.bodyType);
         PlayerLoop.Run(100);
         Assert.True(timmy.IsDead);
 
         PlayerLoop.Clear();
-        DeathChannel();
-        Ground(0, -1, 20);
+        timmy = Walker();
         rollingRock = RollingRock(0);
         Box<BoxCollider2D>("RockStop", 0, 1.5f, trigger: true).AddComponent<RockDisable>();
-        timmy = Timmy(0, 0);
         PlayerLoop.Run(100);
         Assert.Equal(RigidbodyType2D.Static, rollingRock.bodyType);
         Assert.False(timmy.IsDead);
@@ -108,11 +102,9 @@ public class HazardTests : SceneTest
     [Fact]
     public void AJumpPadLaunchesTimmyOnceAndASpringAnimatesAndSoundsForTimmyOnly()
     {
-        DeathChannel();
-        Ground(0, -1, 20);
+        var timmy = Walker();
         var pad = Box<BoxCollider2D>("JumpPad", 1.5f, -1, 0.5f);
         Set(pad.AddComponent<Jump>(), ("jumpForce", 5f));
-        var timmy = Timmy(0, 0);
         float peak = 0;
         for (int frame = 0; frame < 150; frame++)
         {

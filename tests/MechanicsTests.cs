@@ -4,13 +4,6 @@ using static Game;
 
 public class MechanicsTests : SceneTest
 {
-    private static Timmy Walker(float ground = 30)
-    {
-        DeathChannel();
-        Ground(0, -1, ground);
-        return Timmy(0, 0);
-    }
-
 
     [Fact]
     public void AnUpLadderLiftsTimmyOnceAndADownLadderOpens()

@@ -21,6 +21,14 @@ public abstract class SceneTest : IDisposable
 
     protected static GameObject Ground(float x, float y, float width, float height = 1) => Box<BoxCollider2D>("Ground", x, y, width, height, layer: "Ground");
 
+    // Timmy at x 0 on a long ground, with the death channel that he publishes on.
+    protected static Timmy Walker()
+    {
+        DeathChannel();
+        Ground(0, -1, 30);
+        return Timmy(0, 0);
+    }
+
     protected static TimmyDeathEventChannel DeathChannel() => Make("DeathEvents", tag: "DeathEventChannel").AddComponent<TimmyDeathEventChannel>();
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();

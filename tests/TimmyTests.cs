@@ -27,9 +27,7 @@ public class TimmyTests : SceneTest
     [Fact]
     public void TimmyWalksOnTheGroundAndDiesOfALongFallButNotIntoMoss()
     {
-        DeathChannel();
-        Ground(0, -1, 20);
-        var timmy = Timmy(0, 0);
+        var timmy = Walker();
         PlayerLoop.Run(50);
         Assert.InRange(timmy.transform.position.x, 1.9f, 2.1f);
         Assert.InRange(timmy.transform.position.y, -0.01f, 0.01f);
@@ -61,10 +59,8 @@ public class TimmyTests : SceneTest
     [Fact]
     public void TimmyWalkingIntoASpikeDies()
     {
-        DeathChannel();
-        Ground(0, -1, 20);
+        var timmy = Walker();
         Box<BoxCollider2D>("Spike", 2, 0, trigger: true).AddComponent<Spike>();
-        var timmy = Timmy(0, 0);
         PlayerLoop.Run(50);
         Assert.True(timmy.IsDead);
     }

@@ -75,10 +75,8 @@ public class WorldTests : SceneTest
     [Fact]
     public void ShallowWaterSlowsTimmyAndLetsTheLivingGoOn()
     {
-        DeathChannel();
-        Ground(0, -1, 30);
+        var timmy = Walker();
         Set(Box<BoxCollider2D>("ShallowWater", 4, 0, 4, trigger: true).AddComponent<WaterCollisions>(), ("normalGravity", 1f));
-        var timmy = Timmy(0, 0);
         var body = timmy.GetComponent<Rigidbody2D>();
         RunUntil(() => timmy.transform.position.x > 1.6f);
         Assert.InRange(Speed(timmy), 1.25f, 1.35f);
