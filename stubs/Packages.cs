@@ -35,6 +35,8 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
+            // Operations complete in the order asked for: a scene being unloaded is gone before this one is built.
+            PlayerLoop.DestroyPending();
             building = sceneName;
             try { scenes[sceneName](); }
             finally { building = null; }

@@ -183,7 +183,10 @@ public class MechanicsTests : SceneTest
         Assert.Equal(new Vector3(4, 6), GameObject.Find("Crate(Clone)").transform.position);
         PlayerLoop.Run(50);
         Assert.Equal(2, Spawned.count);
+        // Switched off within its interval and on again: its coroutine stopped and Start does not run again.
         spawner.SetActive(false);
+        PlayerLoop.Run(5);
+        spawner.SetActive(true);
         PlayerLoop.Run(100);
         Assert.Equal(2, Spawned.count);
     }

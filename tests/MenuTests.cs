@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Cinemachine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -12,22 +13,27 @@ public class MenuTests : SceneTest
     [Fact]
     public void RestartKeyAndButtonReloadTheLevelWithALivingTimmy()
     {
-        Level("Level2");
+        Level("Level3");
         var restart = Find<RestartScene>("RestartScene");
-        var timmy = Find<Timmy>("Timmy");
-        timmy.Die();
-
-        Field<InputAction>(restart, "restartKey").Press();
-        PlayerLoop.Run(2);
-        Assert.NotSame(timmy, Find<Timmy>("Timmy"));
-        Assert.False(Find<Timmy>("Timmy").IsDead);
-
-        timmy = Find<Timmy>("Timmy");
-        timmy.Die();
-        restart.RestartTheScene();
-        PlayerLoop.Run(2);
-        Assert.NotSame(timmy, Find<Timmy>("Timmy"));
-        Assert.Equal("Level2", Find<SceneLoader>("SceneLoader").CurrentSecondaryScene);
+        int deaths = 0;
+        Find<TimmyDeathEventChannel>("DeathEvents").OnDeath += () => deaths++;
+        var camera = Find<CinemachineVirtualCamera>("CMvcam1");
+        // Timmy dies on the level's spike; the reloaded level's spike must not meet the old Timmy.
+        foreach (var restartTheScene in new System.Action[] { () => Field<InputAction>(restart, "restartKey").Press(), restart.RestartTheScene })
+        {
+            var timmy = Find<Timmy>("Timmy");
+            timmy.transform.position = GameObject.Find("Spike").transform.position;
+            PlayerLoop.Run(2);
+            Assert.True(timmy.IsDead);
+            restartTheScene();
+            PlayerLoop.Run(2);
+            Assert.NotSame(timmy, Find<Timmy>("Timmy"));
+            Assert.False(Find<Timmy>("Timmy").IsDead);
+            Assert.Same(GameObject.Find("Timmy").transform, camera.Follow);
+            Assert.Same(Find<CompositeCollider2D>("CameraEdge"), camera.GetComponent<CinemachineConfiner2D>().m_BoundingShape2D);
+        }
+        Assert.Equal(2, deaths);
+        Assert.Equal("Level3", Find<SceneLoader>("SceneLoader").CurrentSecondaryScene);
     }
 
     [Fact]
