@@ -120,15 +120,22 @@ public class MechanicsTests : SceneTest
         var timmy = Walker();
         var teleport = Box<BoxCollider2D>("Teleport", 2, 0, trigger: true);
         Set(teleport.AddComponent<Teleport>(), ("teleportPoint", Make("Point", 8, 0).transform));
-        Box<BoxCollider2D>("Switch", 10.5f, 0, trigger: true).AddComponent<SwichSides>();
+        Set(timmy, ("timmySpeed", 4f));
+        Box<BoxCollider2D>("Switch", 13.5f, 0, trigger: true).AddComponent<SwichSides>();
+        Box<BoxCollider2D>("SlowingVegetation", 10, 0, trigger: true).AddComponent<SlowingVegetation>();
         Box<BoxCollider2D>("Switch", 5.5f, 0, trigger: true).AddComponent<SwichSides>();
         var sprite = timmy.GetComponent<SpriteRenderer>();
         RunUntil(() => timmy.transform.position.x > 7);
         Assert.InRange(timmy.transform.position.x, 8, 8.1f);
         RunUntil(() => sprite.flipX);
-        Assert.True(Speed(timmy) < -1.9f);
+        Assert.True(Speed(timmy) < -3.9f);
+        // Turned round, he is slowed and set going again the way he faces.
+        RunUntil(() => timmy.transform.position.x < 10.9f);
+        Assert.InRange(Speed(timmy), -1.6f, -1.4f);
+        RunUntil(() => timmy.transform.position.x < 8.9f);
+        Assert.InRange(Speed(timmy), -4.1f, -3.9f);
         RunUntil(() => !sprite.flipX);
-        Assert.True(Speed(timmy) > 1.9f);
+        Assert.True(Speed(timmy) > 3.9f);
     }
 
     [Fact]

@@ -36,6 +36,16 @@ public class TimmyTests : SceneTest
 
         Assert.True(FallFromALedge(moss: false).IsDead);
         Assert.False(FallFromALedge(moss: true).IsDead);
+
+        // Running fast off a low ledge: only the height fallen counts.
+        PlayerLoop.Clear();
+        DeathChannel();
+        Ground(-5, -1, 11);
+        Ground(10, -2, 20);
+        var runner = Set(Timmy(0, 0), ("timmySpeed", 20f));
+        PlayerLoop.Run(30);
+        Assert.InRange(runner.transform.position.y, -1.01f, -0.99f);
+        Assert.False(runner.IsDead);
     }
 
     private static Timmy FallFromALedge(bool moss)

@@ -32,6 +32,7 @@ public class WorldTests : SceneTest
         PlayerLoop.Run(50);
         Assert.Equal(new Vector2(0, -10), Physics2D.gravity);
         Assert.InRange(timmy.transform.position.y, -0.01f, 0.01f);
+        Assert.Equal(Quaternion.identity, timmy.transform.rotation);
         Assert.Same(Field<Sprite>(sprites, "Up"), Find<Image>("GravityButton").sprite);
         timmy.Die();
         key.Press();

@@ -4,7 +4,6 @@ public class LevelEnd : MonoBehaviour
 {
     [SerializeField] private string nextScene;
 
-    [SerializeField]
     private void OnTriggerEnter2D(Collider2D other)
     {
         GameObject.Find("Achievements").GetComponent<Achievements>().ValidateEndLevelAchivements();

@@ -93,9 +93,9 @@ public class Timmy : MonoBehaviour, IHurtable, IMoveable, IJump
     {
         gravityIsInversed = newDirection;
         if (gravityIsInversed)
-            transform.rotation = Quaternion.Inverse(new Quaternion(180f, 0f, 0f, 0));
+            transform.rotation = Quaternion.Euler(180f, 0f, 0f);
         else
-            transform.rotation = Quaternion.Inverse(new Quaternion(0, 0, 0, 0));
+            transform.rotation = Quaternion.identity;
     }
 
     public bool CheckGround()
@@ -227,13 +227,14 @@ public class Timmy : MonoBehaviour, IHurtable, IMoveable, IJump
     public void SwichSides()
     {
         currentSpeed *= -1;
+        timmySpeed *= -1;
     }
 
     public void SlowDown(float value)
     {
         if (!IsDead)
         {
-            currentSpeed -= value;
+            currentSpeed -= Mathf.Sign(timmySpeed) * value;
         }
     }
 
@@ -263,7 +264,7 @@ public class Timmy : MonoBehaviour, IHurtable, IMoveable, IJump
         Vector3 endPosition = transform.position;
         if (!isInWater && !isInBush)
         {
-            var distance = Vector2.Distance(startingPosition, endPosition);
+            var distance = Mathf.Abs(startingPosition.y - endPosition.y);
             var isJumping = startingPosition.y > endPosition.y;
             if ((isJumping && !gravityIsInversed || !isJumping && gravityIsInversed) && distance >= fallDamageDistance && !isInMoss)
             {
