@@ -7,14 +7,15 @@ public class Elevator : MonoBehaviour
     [SerializeField] private GameObject upPosition, downPosition;
     private WaitForFixedUpdate waitForFixedUpdate = new WaitForFixedUpdate();
 
-    private void PassengerIsOnElevator(GameObject passenger, IMoveable moveable) { this.passenger = passenger;
+    private void PassengerIsOnElevator(GameObject passenger, IMoveable moveable)
+    {
+        this.passenger = passenger;
         passengerMoveable = moveable;
         ActivateArrows();
     }
 
-        private GameObject passenger;  
-    private IMoveable
-        passengerMoveable;
+    private GameObject passenger;
+    private IMoveable passengerMoveable;
 
     private GameObject Passenger
     {
@@ -33,7 +34,8 @@ public class Elevator : MonoBehaviour
     }
 
     public void MoveUp()
-    {   passengerMoveable.MoveUpElevator(moveSpeed);
+    {
+        passengerMoveable.MoveUpElevator(moveSpeed);
 
         StartCoroutine(Translate(Vector3.up));
     }
