@@ -12,16 +12,12 @@ public class Water : MonoBehaviour
   {
     isFrozen = false;
     GetComponent<SpriteRenderer>().enabled = false;
-    Finder
-        .WaterStateChangedEventChannel
-        .OnWaterStateChanged += new EventHandler(ChangeState);
+    Finder.WaterStateChangedEventChannel.OnWaterStateChanged += ChangeState;
   }
 
   void OnDestroy()
   {
-    Finder
-        .WaterStateChangedEventChannel
-        .OnWaterStateChanged -= new EventHandler(ChangeState);
+    Finder.WaterStateChangedEventChannel.OnWaterStateChanged -= ChangeState;
   }
 
   void ChangeState()
@@ -47,8 +43,7 @@ public class Water : MonoBehaviour
   {
     foreach(GameObject frozenObject in frozenObjects)
     {
-      var rigidbodie = frozenObject.GetComponent<Rigidbody2D>();
-      rigidbodie.bodyType = RigidbodyType2D.Dynamic;
+      frozenObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
     }
 
     frozenObjects.Clear();
@@ -62,16 +57,15 @@ public class Water : MonoBehaviour
       {
         frozenObjects.Add(objectInWater);
       }
-      var rigidbodie = objectInWater.GetComponent<Rigidbody2D>();
-      rigidbodie.bodyType = RigidbodyType2D.Static;
+      objectInWater.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
       var moveable = objectInWater.gameObject.GetComponent<IMoveable>();
-      var isHurtable = objectInWater.gameObject.GetComponent<IHurtable>();
+      var hurtable = objectInWater.gameObject.GetComponent<IHurtable>();
       if(moveable != null )
       {
         moveable.Stop();
-        if(isHurtable != null)
+        if(hurtable != null)
         {
-          isHurtable.DieByWater(true);
+          hurtable.DieByWater(true);
         }
       }   
     }

@@ -25,8 +25,8 @@ public class WaterCollisions : MonoBehaviour
   void OnTriggerExit2D(Collider2D other)
   {
     var moveable = other.gameObject.GetComponent<IMoveable>();
-    var isHurtable = other.gameObject.GetComponent<IHurtable>();
-    if (moveable != null && isHurtable != null && !isHurtable.IsDead)
+    var hurtable = other.gameObject.GetComponent<IHurtable>();
+    if (moveable != null && hurtable != null && !hurtable.IsDead)
     {
       moveable.MoveForward();
       moveable.SetGravity(normalGravity);
