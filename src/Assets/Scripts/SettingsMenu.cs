@@ -13,8 +13,8 @@ public class SettingsMenu : MonoBehaviour
 
     public void Start()
     { 
-        resolutions = Screen.resolutions.Select(Resolution => new Resolution
-            {width = Resolution.width, height = Resolution.height}).Distinct().ToArray();
+        resolutions = Screen.resolutions.Select(resolution => new Resolution
+            {width = resolution.width, height = resolution.height}).Distinct().ToArray();
         
         resolutionDropdown.ClearOptions();
 

@@ -9,15 +9,15 @@ public class Rock : MonoBehaviour, IClickable
 
     private void OnCollisionEnter2D(Collision2D other)
     {
-        IMoveable newMovement = other.gameObject.GetComponent<IMoveable>();
+        IMoveable moveable = other.gameObject.GetComponent<IMoveable>();
         IHurtable hurtable = other.gameObject.GetComponent<IHurtable>();
         if (hurtable != null && !hurtable.IsDead)
         {
             hurtable.Die();
 
-            if (newMovement != null)
+            if (moveable != null)
             {
-                newMovement.SetGravity(5);
+                moveable.SetGravity(5);
             }
         }
 

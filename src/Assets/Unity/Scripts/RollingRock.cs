@@ -23,10 +23,10 @@ public class RollingRock : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D other)
     {
-        IHurtable h = other.gameObject.GetComponent<IHurtable>();
-        if (h != null)
+        IHurtable hurtable = other.gameObject.GetComponent<IHurtable>();
+        if (hurtable != null)
         {
-            h.Die();
+            hurtable.Die();
         }
     }
 }

@@ -265,8 +265,8 @@ public class Timmy : MonoBehaviour, IHurtable, IMoveable, IJump
         if (!isInWater && !isInBush)
         {
             var distance = Mathf.Abs(startingPosition.y - endPosition.y);
-            var isJumping = startingPosition.y > endPosition.y;
-            if ((isJumping && !gravityIsInversed || !isJumping && gravityIsInversed) && distance >= fallDamageDistance && !isInMoss)
+            var wentDown = startingPosition.y > endPosition.y;
+            if ((wentDown && !gravityIsInversed || !wentDown && gravityIsInversed) && distance >= fallDamageDistance && !isInMoss)
             {
                 Die();
             }
