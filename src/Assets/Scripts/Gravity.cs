@@ -55,7 +55,7 @@ public class Gravity : MonoBehaviour
             }
             else if(!isUp)
             {
-                Physics2D.gravity = new Vector3(0, -10, 0);
+                Physics2D.gravity = initialGravity;
                 this.timmy.SetGravityMovement(false);
             }
             

@@ -1,7 +1,4 @@
-using System.Numerics;
 using UnityEngine;
-using Vector2 = UnityEngine.Vector2;
-using Vector3 = UnityEngine.Vector3;
 
 public class Teleport : MonoBehaviour
 {
